@@ -535,6 +535,7 @@ public class Gameplay : MonoBehaviour {
 			if(charCollider.transform.position.y < -2)
 			{		
 				// achievement fail
+				if(SaveManager.gPlusEnabled != 0)
 				Social.ReportProgress("YOUR_ACHIEVEMENT_ID_FALL", 100.0f, (bool success) => {	});
 				SaveManager.hatS02 = 1;
 				jumpFail = true;
@@ -658,11 +659,13 @@ public class Gameplay : MonoBehaviour {
 		// TV BLAST
 		if(SaveManager.charHat == 16)
 		{
+			AudioManager.Instance.PlayExplode();
 			Instantiate(explode,new Vector3(0,-2f,0),Quaternion.identity);
 		}
 		// KID FACE BLAST
 		if(SaveManager.charHat == 17)
 		{
+			AudioManager.Instance.PlayExplode2();
 			Instantiate(explode2,new Vector3(0,-2f,0),Quaternion.identity);
 		}
 		// downvote
