@@ -33,7 +33,7 @@ public static class Unibiller
 
 namespace Unibill
 {
-    public enum UnibillState { SUCCESS, CRITICAL_ERROR }
+    public enum UnibillState { SUCCESS }
 }
 
 namespace Unibill.Impl

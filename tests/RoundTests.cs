@@ -77,7 +77,9 @@ public class RoundTests
 
         game = InRound();
         Launch.Find("charCollider").transform.position = new Vector3(3, 0, 0);
-        Assert.Contains("sound: fail", game.Run("wait 60"));
+        var fall = game.Run("wait 60");
+        Assert.Contains("sound: fail", fall);
+        Assert.DoesNotContain("social:", fall);
         Assert.Equal(1, SaveManager.hatS02);
 
         game = InRound();
