@@ -9,6 +9,9 @@ public class Host
     public const float Step = 1f / 60;
     private const float PlatformHalfWidth = 1.5f;
     private static Vector3 emptySpace = new Vector3(-50, -50, 0);
+    // The copies of the effect prefabs and the figure's own effect objects; the inactive originals are not shown.
+    private static string[] effects = { "successStars", "upVote", "downVote", "lasers", "charS08liftoff", "explode", "explode2", "bones",
+        "rainbow", "batCape", "charS08particle", "punkish", "sweatDropL", "sweatDropR" };
 
     public GameScene scene;
     private bool useTouch;
@@ -123,5 +126,6 @@ public class Host
             .Select(o => o.name + " '" + o.GetComponent<TextMesh>().text + "'")));
         Console.WriteLine("figure: hat " + scene.figureHat.sprite.name + ", colour " + Array.IndexOf(scene.colors, scene.charCore.GetComponent<SpriteRenderer>().color)
             + "; logo: hat " + scene.logoHat.sprite.name + ", colour " + Array.IndexOf(scene.colors, scene.logoChar.GetComponent<SpriteRenderer>().color));
+        Console.WriteLine(("effects: " + string.Join(" ", shown.Where(o => effects.Contains(o.name)).Select(o => o.name))).TrimEnd());
     }
 }
