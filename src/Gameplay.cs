@@ -472,7 +472,7 @@ public class Gameplay : MonoBehaviour {
 				charS08.sprite = charS08Hats[0];
 			}
 		
-			// A drag of 5 damps the body while it settles after landing. Every scoring branch and
+			// A drag of 5 damps the body while it settles after landing. Each upright landing and
 			// RoundReset put it back to 0.
 			charCollider.rigidbody.drag = 5;
 			successTimer += Time.deltaTime;
@@ -488,9 +488,8 @@ public class Gameplay : MonoBehaviour {
 				{								
 					// spun adds up spinSpeed once per frame, so these windows are in degrees of
 					// total rotation: 300..420 is one flip (360 ± 60) and 660..780 is two (720 ±
-					// 60). An upright landing with spun outside both windows adds no points,
-					// leaves spun unchanged and keeps the drag at 5, yet it still plays stars and
-					// re-arms the jump.
+					// 60). An upright landing with spun outside both windows adds no points, yet it
+					// still resets spun and the drag, plays stars and re-arms the jump.
 					if(spun > 300f && spun < 420f)
 					{
 						playerScore += 1;
@@ -505,6 +504,11 @@ public class Gameplay : MonoBehaviour {
 						playerScore += 2;
 						doubleFlipAchieve+=1;
 						crouchSpeed+=0.002f;
+						charCollider.rigidbody.drag = 0;
+						spun = 0f;
+					}
+					else
+					{
 						charCollider.rigidbody.drag = 0;
 						spun = 0f;
 					}

@@ -64,6 +64,13 @@ public class RoundTests
         Assert.Equal(340f, Launch.Find("charCollider").transform.localEulerAngles.z, 3);
         Assert.Equal(0, Gameplay.playerScore);
         Assert.False(Gameplay.readyToJump);
+
+        // A hop lands upright after 10 degrees of spin, outside both flip windows: no point, and the landing damping ends.
+        game = InRound();
+        game.Run("hold 2", "release", "wait 60");
+        Assert.Equal(new[] { 0f, 10f }, new[] { Gameplay.playerScore, Launch.Find("charCollider").transform.localEulerAngles.z });
+        Assert.True(Gameplay.readyToJump);
+        Assert.Equal(0f, Launch.Find("charCollider").rigidbody.drag);
     }
 
     [Fact]
