@@ -427,7 +427,7 @@ public class Gameplay : MonoBehaviour {
 		}
 
 		// achievement checker for easy
-		if(charCollider.transform.localEulerAngles.z >= 15 && charCollider.transform.localEulerAngles.z <= 50)
+		if(gameOn && charCollider.transform.localEulerAngles.z >= 15 && charCollider.transform.localEulerAngles.z <= 50)
 		{
 			oneFootTimer+=Time.deltaTime;
 			if(oneFootTimer >= 2)
@@ -443,7 +443,7 @@ public class Gameplay : MonoBehaviour {
 				oneFootTimer = 0.0f;
 			}
 		}
-		if(charCollider.transform.localEulerAngles.z >= 310 && charCollider.transform.localEulerAngles.z <= 345)
+		if(gameOn && charCollider.transform.localEulerAngles.z >= 310 && charCollider.transform.localEulerAngles.z <= 345)
 		{
 			oneFootTimer+=Time.deltaTime;
 			if(oneFootTimer >= 2)
