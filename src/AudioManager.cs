@@ -60,8 +60,8 @@ public class AudioManager : MonoBehaviour
         if (SaveManager.musicEnabled == 1)
         {
             musicEnabled = true;
-            // Only the menu music starts here; GameMusicPlayer is stopped by ChangeMusicState but
-            // never started in this class.
+            // Only the menu music starts here; GameMusicPlayer starts with each round, and
+            // ChangeMusicState starts it again only while a round is on.
             if (musicPlayer)
                 musicPlayer.Play();
         }
@@ -126,6 +126,8 @@ public class AudioManager : MonoBehaviour
             SaveManager.musicEnabled = 1;
             if(musicPlayer)
                 musicPlayer.Play();
+            if(GameMusicPlayer && Gameplay.gameOn)
+                GameMusicPlayer.Play();
         }
         SaveManager.SaveData();
     }
