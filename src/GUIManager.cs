@@ -507,6 +507,7 @@ public class GUIManager : MonoBehaviour
         {
             adsLocationButton.sprite = adsLocationButtonTextures[0];
             SaveManager.adsLocation = 1;
+            bannerView.Destroy();
             bannerView = new BannerView("YOUR_ADMOB_BANNER_UNIT_ID", AdSize.Banner, AdPosition.Bottom);
             AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
             bannerView.LoadAd(request);
@@ -517,6 +518,7 @@ public class GUIManager : MonoBehaviour
         {
             adsLocationButton.sprite = adsLocationButtonTextures[1];
             SaveManager.adsLocation = 0;
+            bannerView.Destroy();
             bannerView = new BannerView("YOUR_ADMOB_BANNER_UNIT_ID", AdSize.Banner, AdPosition.Top);
             AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID_1").AddTestDevice("YOUR_TEST_DEVICE_ID_2").Build();
             bannerView.LoadAd(request);

@@ -28,6 +28,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { Debug.Log("ads: banner loaded at " + position); }
         public void Show() { Debug.Log("ads: banner shown at " + position); }
         public void Hide() { Debug.Log("ads: banner hidden"); }
+        public void Destroy() { Debug.Log("ads: banner at " + position + " destroyed"); }
     }
 
     public class InterstitialAd
