@@ -170,6 +170,7 @@ public class GUIManager : MonoBehaviour
             case "BackRate":
                 AudioManager.Instance.PlayMenuClick();
                 SaveManager.ratedAlready = 1;
+                SaveManager.SaveData();
                 QuestionsOFF();
                 break;
 
