@@ -617,6 +617,7 @@ public class GUIManager : MonoBehaviour
             SaveManager.gPlusEnabled = 1;
             Social.localUser.Authenticate((bool success) =>
             {
+                if (!success) GPlusToggle();
             });
             Debug.Log("GooglePlus Logging In Toggle");
             SaveManager.SaveData();
