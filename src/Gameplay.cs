@@ -641,6 +641,7 @@ public class Gameplay : MonoBehaviour {
 		{	
 			PutBackTogether();
 			collided = false;
+			jumpFail = false;
 			highScoreVisible.gameObject.SetActive(false);
 			jumpPointsVisible.gameObject.SetActive(false);
 			scoreVisible.gameObject.SetActive(false);

@@ -48,7 +48,9 @@ public class RoundTests
         Assert.Equal(0.03f, Play.crouchSpeed);
         game.Run("hold 8", "release", "wait 30");
         Assert.Equal(new[] { 1, 1, 2 }, new[] { SaveManager.bestScore, SaveManager.jumpPoints, SaveManager.gamesPlayed });
-        Assert.Contains("screens: mainMenu\n", game.Run("click BackFromGame", "wait 2", "show"));
+        var back = game.Run("click BackFromGame", "wait 2", "show");
+        Assert.Contains("screens: mainMenu\n", back);
+        Assert.DoesNotContain("sound: fail", back);
     }
 
     [Fact]
