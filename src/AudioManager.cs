@@ -39,9 +39,9 @@ public class AudioManager : MonoBehaviour
         get { return instance; }
     }
 
-    int randChoice = 0;
-    int randChoice2 = 0;
-    int randChoice3 = 0;
+    int springChoice = 0;
+    int failChoice = 0;
+    int crouchChoice = 0;
 
     void Start()
     {
@@ -146,32 +146,32 @@ public class AudioManager : MonoBehaviour
         // The null check uses the index from the previous call, and only then is a new index
         // drawn, so a missing clip at the newly drawn index is not caught here. Range(0, 2) with
         // ints yields only 0 or 1, so the array needs at least two entries.
-        if (fail[randChoice2] && audioEnabled)
+        if (fail[failChoice] && audioEnabled)
         {
-            randChoice2 = UnityEngine.Random.Range(0, 2);
-            FailPlayer.clip = fail[randChoice2];
+            failChoice = UnityEngine.Random.Range(0, 2);
+            FailPlayer.clip = fail[failChoice];
             FailPlayer.Play();
         }
 	}
 
 	public void PlaySpring()
 	{
-		// spring shares randChoice with PlayQuietSpring, so either method's draw decides which
+		// This shares springChoice with PlayQuietSpring, so either method's draw decides which
 		// element the other checks first.
-		if (spring[randChoice] && audioEnabled)
+		if (spring[springChoice] && audioEnabled)
 		{
-			randChoice = UnityEngine.Random.Range(0, 2);
-			SpringPlayer.clip = spring[randChoice];
+			springChoice = UnityEngine.Random.Range(0, 2);
+			SpringPlayer.clip = spring[springChoice];
 			SpringPlayer.Play();
 		}
 	}
 
     public void PlayQuietSpring()
     {
-        if (spring[randChoice] && audioEnabled)
+        if (spring[springChoice] && audioEnabled)
         {
-            randChoice = UnityEngine.Random.Range(0, 2);
-            QuietSpringPlayer.clip = spring[randChoice];
+            springChoice = UnityEngine.Random.Range(0, 2);
+            QuietSpringPlayer.clip = spring[springChoice];
             QuietSpringPlayer.Play();
         }
     }
@@ -187,10 +187,10 @@ public class AudioManager : MonoBehaviour
 	public void PlayCrouch()
 	{
         // Range(0, 2) never returns 2, so only the first two crouching clips are ever played.
-        if (crouching[randChoice3] && audioEnabled)
+        if (crouching[crouchChoice] && audioEnabled)
         {
-            randChoice3 = UnityEngine.Random.Range(0, 2);
-            CrouchingPlayer.clip = crouching[randChoice3];
+            crouchChoice = UnityEngine.Random.Range(0, 2);
+            CrouchingPlayer.clip = crouching[crouchChoice];
             CrouchingPlayer.Play();
         }
 	}
