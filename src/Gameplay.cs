@@ -57,7 +57,7 @@ public class Gameplay : MonoBehaviour {
 	private float successTimer;
 
 	private float timedButtons;
-	private bool timedButtons1;
+	private bool timedButtonsOn;
 	
 	public float crouchSpeed;
 	public float spinSpeed;
@@ -241,7 +241,7 @@ public class Gameplay : MonoBehaviour {
 	void Shrink()
 	{
 		// activate shrink timer
-		timedButtons1 = true;
+		timedButtonsOn = true;
 	}
 	
 	void Start () 
@@ -283,7 +283,7 @@ public class Gameplay : MonoBehaviour {
 
 	void Update () 
 	{
-		if(timedButtons1)
+		if(timedButtonsOn)
 		{
 			timedButtons += Time.deltaTime;
 			// With a 0.01 s threshold the buttons appear on the first frame after Shrink in
@@ -303,7 +303,7 @@ public class Gameplay : MonoBehaviour {
 					replayButton.gameObject.SetActive(true);
 					highScoreVisible.gameObject.SetActive(true);
 					jumpPointsVisible.gameObject.SetActive(true);
-					timedButtons1 = false;
+					timedButtonsOn = false;
 					timedButtons = 0;
 					SaveManager.showAd++;
 					SaveManager.SaveData ();
@@ -339,7 +339,7 @@ public class Gameplay : MonoBehaviour {
 						replayButton.gameObject.SetActive(true);
 						highScoreVisible.gameObject.SetActive(true);
 						jumpPointsVisible.gameObject.SetActive(true);
-						timedButtons1 = false;
+						timedButtonsOn = false;
 						timedButtons = 0;
 						timedButtonsAdDelay = false;
 						delayForAd = 0;
@@ -353,7 +353,7 @@ public class Gameplay : MonoBehaviour {
 					replayButton.gameObject.SetActive(true);
 					highScoreVisible.gameObject.SetActive(true);
 					jumpPointsVisible.gameObject.SetActive(true);
-					timedButtons1 = false;
+					timedButtonsOn = false;
 					timedButtons = 0;
 				}
 			}
