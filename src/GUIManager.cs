@@ -82,7 +82,7 @@ public class GUIManager : MonoBehaviour
             gameGUIOFF();
         }
 
-        AdsLocation2();
+        LoadSavedAdsLocation();
 
         Unibiller.onBillerReady += (state) =>
         {
@@ -273,9 +273,7 @@ public class GUIManager : MonoBehaviour
                 break;
 
             case "TweetScore":
-                string textBest;
-                textBest = SaveManager.bestScore.ToString();
-                Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("I flipped " + textBest + " times in Flip Flop by @cysanex #android https://goo.gl/I25F9z"));
+                Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("I flipped " + SaveManager.bestScore.ToString() + " times in Flip Flop by @cysanex #android https://goo.gl/I25F9z"));
                 break;
 
             case "Website":
@@ -483,7 +481,7 @@ public class GUIManager : MonoBehaviour
         }
     }
 
-    private void AdsLocation2()
+    private void LoadSavedAdsLocation()
     {
         if (SaveManager.adsLocation == 1)
         {
